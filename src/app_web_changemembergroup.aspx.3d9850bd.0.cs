@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 using POSMySQL.POSControl;
-using POSMySQL.POSClass;
 
     public class SyncDataToLIM_ChangeMemberGroup : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
     {

@@ -1,0 +1,6 @@
+namespace ASP
+{
+    public class GlobalParam : System.Web.HttpApplication
+    {
+    }
+}
