@@ -107,9 +107,12 @@ using POSMySQL.POSControl;
                 DataTable Dt = new DataTable();
                 Dt = objDB.List(sql, Conn);
 
-                lbCode.Text = Dt.Rows[0]["MemberCode"].ToString();
-                lbName.Text = Dt.Rows[0]["MemberFirstName"].ToString() + " " + Dt.Rows[0]["MemberLastName"].ToString();
-                lbEmail.Text = Dt.Rows[0]["MemberEmail"].ToString();
+                if (Dt.Rows.Count > 0)
+                {
+                    lbCode.Text = Dt.Rows[0]["MemberCode"].ToString();
+                    lbName.Text = Dt.Rows[0]["MemberFirstName"].ToString() + " " + Dt.Rows[0]["MemberLastName"].ToString();
+                    lbEmail.Text = Dt.Rows[0]["MemberEmail"].ToString();
+                }
             }
         }
 
@@ -134,6 +137,7 @@ using POSMySQL.POSControl;
 
             String sql = "";
             String memGrp = ddlMemberGroup.SelectedValue;
+            if (memGrp == "-1") { return; }
 
             if (Request.QueryString.Get("memId") != null) { memId = Request.QueryString.Get("memId").ToString(); }
 
